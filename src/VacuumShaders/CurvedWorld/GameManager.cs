@@ -974,6 +974,9 @@ namespace VacuumShaders.CurvedWorld
 
 		private void updateAds()
 		{
+			buttonEarnCoins.SetActive(!playerUIOptions[3]);
+			buttonEarnCake.SetActive(!playerUIOptions[4]);
+			buttonEarnCoinsCake.SetActive(!playerUIOptions[5]);
 		}
 
 
@@ -1938,11 +1941,11 @@ namespace VacuumShaders.CurvedWorld
 				break;
 			case 2:
 				panelPowerRemaining.SetActive(true);
-				panelPowerRemaining.GetComponent<countdownPower>().Init(1, itemLevel[1]);
+				panelPowerRemaining.GetComponent<countdownPower>().Init(2, itemLevel[1]);
 				break;
 			case 3:
 				panelPowerRemaining.SetActive(true);
-				panelPowerRemaining.GetComponent<countdownPower>().Init(1, itemLevel[2]);
+				panelPowerRemaining.GetComponent<countdownPower>().Init(3, itemLevel[2]);
 				break;
 			}
 		}

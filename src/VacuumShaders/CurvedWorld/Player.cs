@@ -599,6 +599,7 @@ public enum SIDE { Left, Center, Right }
 	/// Any position set before Start is overwritten with the origin.
 	/// </summary>
 	void Start () {
+		get = this;
 		audioSoundtrack = GetComponent<AudioSource>();
 		transform.position = Vector3.zero;
 		cowBody = GetComponent<Rigidbody>();

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class rageDestroy : MonoBehaviour
+{
+	public void destroyThis()
+	{
+		Destroy(gameObject);
+	}
+}
