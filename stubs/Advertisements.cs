@@ -24,7 +24,7 @@ namespace UnityEngine.Advertisements
 
 public class AdMobPlugin : MonoBehaviour
 {
-	public enum AdSize { BANNER, SMART_BANNER }
+	public enum AdSize { SMART_BANNER }
 
 	public bool bannerCreated, bannerLoaded, bannerVisible, interstitialLoaded;
 	public int interstitialsShown;

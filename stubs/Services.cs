@@ -84,7 +84,6 @@ namespace UnityEngine
 		public static int StringToHash(string name) => name.Aggregate(17, (hash, c) => unchecked(hash * 31 + c));
 		public void SetTrigger(int id) => triggers.Add(id);
 		public void SetBool(int id, bool value) => bools[id] = value;
-		public bool GetBool(int id) => bools.TryGetValue(id, out bool value) && value;
 
 		internal override Component Clone()
 		{
