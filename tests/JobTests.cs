@@ -109,6 +109,13 @@ public class JobTests : Play
 		Assert.Equal(0.5f, Cow.GetComponent<BoxCollider>().size.y);
 		Engine.Run(1);
 		Assert.Equal(1.2f, Cow.GetComponent<BoxCollider>().size.y);
+		// Off the ground without a jump, a roll pulls the cow down.
+		Scene.Put("smallTrapoline", 0, 5);
+		Engine.Run(0.6f);
+		float y = Cow.position.y;
+		Press(KeyCode.S);
+		Engine.Run(0.2f);
+		Assert.True(Cow.position.y < y);
 	}
 
 	[Fact]
@@ -300,6 +307,10 @@ public class JobTests : Play
 		Assert.Equal(("Blue Cap", "5000"), (Text("InfoName"), Text("Text_priceButton")));
 		Scene.Click("unlockCurrent");
 		Assert.Equal(("01000000000000000000", 1, 15000), (PlayerPrefs.GetString("hatState"), PlayerPrefs.GetInt("currentHat"), PlayerPrefs.GetInt("applesTotal")));
+		Scene.Click("nextHat");
+		Assert.Equal("Tin Hat", Text("InfoName"));
+		Scene.Click("unlockCurrent");
+		Assert.Equal(("01100000000000000000", 0), (PlayerPrefs.GetString("hatState"), PlayerPrefs.GetInt("applesTotal")));
 		Press(KeyCode.Escape);
 		Assert.True(Shown("panelCowButtons"));
 		Assert.False(Shown("HATSELECT_3D"));

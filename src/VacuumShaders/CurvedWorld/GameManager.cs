@@ -589,7 +589,7 @@ namespace VacuumShaders.CurvedWorld
 					openNotEnoughPanel(0, myHats[selectedHat].Price - applesTotal);
 				}
 			}
-			else if (myHats[selectedHat].Currency == 1)
+			else if (myHats[selectedHat].Currency == 2)
 			{	//get money
 				if (cakesTotal >= myHats[selectedHat].Price)
 				{
@@ -608,7 +608,7 @@ namespace VacuumShaders.CurvedWorld
 				}
 				else
 				{
-					openNotEnoughPanel(0, myHats[selectedHat].Price - applesTotal);
+					openNotEnoughPanel(1, myHats[selectedHat].Price - cakesTotal);
 				}
 			}
 		}
@@ -656,7 +656,7 @@ namespace VacuumShaders.CurvedWorld
 		void changeHatInMenu()
 		{
 			modelCowSELECT.GetComponent<CowSelector>().putAHatOn(selectedHat);
-			changeCowInMenu_Info();
+			changeHatInMenu_Info();
 		}
 
 		public void SelectCowRefresh_inMenu()

@@ -57,6 +57,7 @@ public enum SIDE { Left, Center, Right }
 	private float smallJumpHeigth = 30.0f;
 	private float heavenJumpHeigth = 64.0f;
 	private bool waitForRage;
+	private Coroutine rageTimer;
 	private bool hasControl;
 	private bool isSurfig = false;
 	private bool isRaging = false;
@@ -151,6 +152,7 @@ public enum SIDE { Left, Center, Right }
 		cowBody.useGravity = false;
 		isDeparting = true;
 		isJumping = false;
+		jump_Check = 0;
 		isRolling = false;
 		isOnPlane = true;
 		clonePlane = Instantiate (sPlane) as GameObject;
@@ -207,20 +209,24 @@ public enum SIDE { Left, Center, Right }
 				cloneHorns.transform.parent = GameObject.Find ("Character1_Head").transform;
 				cloneHorns.transform.localPosition = new Vector3 (0, (0.25f), 0);
 				cloneHorns.transform.rotation = GameObject.Find ("Character1_Head").transform.rotation;
-				StartCoroutine (lenghtRage (GameManager.get.maxRageTime));
+				rageTimer = StartCoroutine (lenghtRage (GameManager.get.maxRageTime));
 				}
 				else
 				{
 				waitForRage = true;
 				}
 			}
-			if(decrease)
+			if(decrease && !isOnPlane)
 			{
 				GameManager.get.DecreasePU(2);
 			}
 		}
 		else
 		{
+				if(rageTimer != null)
+				{
+				StopCoroutine(rageTimer);
+				}
 				anim.SetBool(HashIsRaging,false);
 				Destroy(cloneHorns);
 				isRaging = false;
@@ -606,6 +612,7 @@ public enum SIDE { Left, Center, Right }
 	}
 	void OnCollisionExit(Collision collisionInfo) 
 	{	
+			isGrounded = false;
 			anim.SetBool(HashVerifyIfInAir,true);
 			if(isRolling == true)
 			{
