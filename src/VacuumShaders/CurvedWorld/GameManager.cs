@@ -778,7 +778,7 @@ namespace VacuumShaders.CurvedWorld
 		{
 			string t = string.Empty;
 
-			int price = ((int) upgadePrices[codeC]) * (int) Mathf.Pow(2, itemLevel[codeC]);
+			int price = upgadePrices[codeC] * (int) Mathf.Pow(2, itemLevel[codeC]);
 
 			if (price == 0)
 				price = upgadePrices[codeC];
@@ -868,7 +868,7 @@ namespace VacuumShaders.CurvedWorld
 		{
 			if (itemLevel[0] < 7)
 			{
-				GameObject.Find("btnTextUp_1").GetComponent<Text>().text = "" + ((int) (upgadePrices[0] * ((int) Mathf.Pow(2, itemLevel[0]))));
+				GameObject.Find("btnTextUp_1").GetComponent<Text>().text = "" + upgadePrices[0] * (int) Mathf.Pow(2, itemLevel[0]);
 			}
 			else
 			{
@@ -878,7 +878,7 @@ namespace VacuumShaders.CurvedWorld
 
 			if (itemLevel[1] < 7)
 			{
-				GameObject.Find("btnTextUp_2").GetComponent<Text>().text = "" + ((int) (upgadePrices[1] * ((int) Mathf.Pow(2, itemLevel[1]))));
+				GameObject.Find("btnTextUp_2").GetComponent<Text>().text = "" + upgadePrices[1] * (int) Mathf.Pow(2, itemLevel[1]);
 			}
 			else
 			{
@@ -887,7 +887,7 @@ namespace VacuumShaders.CurvedWorld
 
 			if (itemLevel[2] < 7)
 			{
-				GameObject.Find("btnTextUp_3").GetComponent<Text>().text = "" + ((int) (upgadePrices[2] * ((int) Mathf.Pow(2, itemLevel[2]))));
+				GameObject.Find("btnTextUp_3").GetComponent<Text>().text = "" + upgadePrices[2] * (int) Mathf.Pow(2, itemLevel[2]);
 			}
 			else
 			{
@@ -896,7 +896,7 @@ namespace VacuumShaders.CurvedWorld
 
 			if (itemLevel[3] < 7)
 			{
-				GameObject.Find("btnTextUp_4").GetComponent<Text>().text = "" + ((int) (upgadePrices[3] * ((int) Mathf.Pow(2, itemLevel[3]))));
+				GameObject.Find("btnTextUp_4").GetComponent<Text>().text = "" + upgadePrices[3] * (int) Mathf.Pow(2, itemLevel[3]);
 			}
 			else
 			{
@@ -905,7 +905,7 @@ namespace VacuumShaders.CurvedWorld
 
 			if (itemLevel[4] < 7)
 			{
-				GameObject.Find("btnTextUp_5").GetComponent<Text>().text = "" + ((int) (upgadePrices[4] * ((int) Mathf.Pow(2, itemLevel[4]))));
+				GameObject.Find("btnTextUp_5").GetComponent<Text>().text = "" + upgadePrices[4] * (int) Mathf.Pow(2, itemLevel[4]);
 			}
 			else
 			{
@@ -914,7 +914,7 @@ namespace VacuumShaders.CurvedWorld
 
 			if (itemLevel[5] < 7)
 			{
-				GameObject.Find("btnTextUp_6").GetComponent<Text>().text = "" + ((int) (upgadePrices[5] * ((int) Mathf.Pow(2, itemLevel[5]))));
+				GameObject.Find("btnTextUp_6").GetComponent<Text>().text = "" + upgadePrices[5] * (int) Mathf.Pow(2, itemLevel[5]);
 			}
 			else
 			{
@@ -923,7 +923,7 @@ namespace VacuumShaders.CurvedWorld
 
 			if (itemLevel[6] < 7)
 			{
-				GameObject.Find("btnTextUp_7").GetComponent<Text>().text = "" + ((int) (upgadePrices[6] * ((int) Mathf.Pow(2, itemLevel[6]))));
+				GameObject.Find("btnTextUp_7").GetComponent<Text>().text = "" + upgadePrices[6] * (int) Mathf.Pow(2, itemLevel[6]);
 			}
 			else
 			{
@@ -1167,10 +1167,10 @@ namespace VacuumShaders.CurvedWorld
 			stopTheBend = true;
 			GameObject toInst;
 
-			toInst = (GameObject) Instantiate(start_deal[0]);
+			toInst = Instantiate(start_deal[0]);
 			toInst.transform.position = new Vector3(0, 0, 0);
 
-			toInst = (GameObject) Instantiate(start_deal[1]);
+			toInst = Instantiate(start_deal[1]);
 			toInst.transform.position = new Vector3(0, 0, 200);
 			lastChunk = toInst;
 
@@ -1678,7 +1678,7 @@ namespace VacuumShaders.CurvedWorld
 
 		IEnumerator socringDB()
 		{
-			yield return new WaitForSeconds((float) maxXBoostTime);
+			yield return new WaitForSeconds(maxXBoostTime);
 			changeScoreMult(false);
 		}
 
@@ -2581,7 +2581,7 @@ namespace VacuumShaders.CurvedWorld
 		{
 			int apW = 1600;
 			apW = ((Random.Range(150, 250)) * 10);
-			int aceW = (int) Random.Range(0, 5);
+			int aceW = Random.Range(0, 5);
 			applesTotal += apW;
 			PlayerPrefs.SetInt("applesTotal", applesTotal);
 			cakesTotal += aceW;

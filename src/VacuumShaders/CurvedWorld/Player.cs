@@ -155,7 +155,7 @@ public enum SIDE { Left, Center, Right }
 		jump_Check = 0;
 		isRolling = false;
 		isOnPlane = true;
-		clonePlane = Instantiate (sPlane) as GameObject;
+		clonePlane = Instantiate (sPlane);
 		// The plane is parented to the object named "VACA", so it must exist in the scene.
 		clonePlane.transform.parent = GameObject.Find ("VACA").transform;
 		clonePlane.transform.localPosition = new Vector3 (0, (0), 0);
@@ -205,7 +205,7 @@ public enum SIDE { Left, Center, Right }
 				anim.SetBool(HashIsRaging,true);
 				// The hat is hidden while the horns use the same head bone.
 				showCurrentHat(false);
-				cloneHorns = Instantiate (sHorns) as GameObject;
+				cloneHorns = Instantiate (sHorns);
 				cloneHorns.transform.parent = GameObject.Find ("Character1_Head").transform;
 				cloneHorns.transform.localPosition = new Vector3 (0, (0.25f), 0);
 				cloneHorns.transform.rotation = GameObject.Find ("Character1_Head").transform.rotation;
@@ -265,7 +265,7 @@ public enum SIDE { Left, Center, Right }
 				anim.SetTrigger(HashDoSurf);
 				anim.SetBool(HashIsSurfing,true);
 				GameManager.get.DecreasePU(1);
-				clonePlaca = Instantiate (sPlaca) as GameObject;
+				clonePlaca = Instantiate (sPlaca);
 				clonePlaca.transform.parent = GameObject.Find ("VACA").transform;
 				clonePlaca.transform.localPosition = new Vector3 (0, (-0.8f), 0);
 				clonePlaca.transform.localRotation = Quaternion.identity;
@@ -310,7 +310,7 @@ public enum SIDE { Left, Center, Right }
 		yield return new WaitForSeconds(delay);
 		Destroy(cloneHat);
 		hasHat = true;
-		cloneHat = Instantiate (myPalarii[hatId]) as GameObject;
+		cloneHat = Instantiate (myPalarii[hatId]);
 		currentHat = hatId;
 		cloneHat.transform.parent = GameObject.Find ("Character1_Head").transform;
 		cloneHat.transform.localPosition = new Vector3 (0, (0.15f), 0);
@@ -340,7 +340,7 @@ public enum SIDE { Left, Center, Right }
 	public void changeCow(int cowId)
 	{
 		Destroy (cloneCow);
-		cloneCow = Instantiate (sCows[cowId]) as GameObject;
+		cloneCow = Instantiate (sCows[cowId]);
 		currentCow = cowId;
 		cloneCow.transform.position = transform.position;
 		cloneCow.transform.rotation = transform.rotation;
@@ -483,7 +483,7 @@ public enum SIDE { Left, Center, Right }
 			switch(other.tag)
 			{
 				case "Cake":
-				spawnSparks = Instantiate(sparksToSpawnO) as GameObject;
+				spawnSparks = Instantiate(sparksToSpawnO);
 				spawnSparks.transform.parent = transform;
 				spawnSparks.transform.localPosition = new Vector3(0, 0.5f, 0); 
 				GameManager.get.addCake();
@@ -494,31 +494,31 @@ public enum SIDE { Left, Center, Right }
 				cowBody.velocity = transform.TransformDirection(new Vector3(0, smallJumpHeigth, 0));
 				break;
 				case "Present":
-				spawnSparks = Instantiate(sparksToSpawnO) as GameObject;
+				spawnSparks = Instantiate(sparksToSpawnO);
 				spawnSparks.transform.parent = transform;
 				spawnSparks.transform.localPosition = new Vector3(0, 0.5f, 0); 
 				GameManager.get.addPresent();
 				break;
 				case "Cilly":
-				spawnSparks = Instantiate(sparksToSpawnR) as GameObject;
+				spawnSparks = Instantiate(sparksToSpawnR);
 				spawnSparks.transform.parent = transform;
 				spawnSparks.transform.localPosition = new Vector3(0, 0.5f, 0); 
 				setIntoRage(true, false);				
 				break;
 				case "Wings":
-				spawnSparks = Instantiate(sparksToSpawnW) as GameObject;
+				spawnSparks = Instantiate(sparksToSpawnW);
 				spawnSparks.transform.parent = transform;
 				spawnSparks.transform.localPosition = new Vector3(0, 0.5f, 0); 
 				powerHeaven();			
 				break;
 				case "xScore":
-				spawnSparks = Instantiate(sparksToSpawnO) as GameObject;
+				spawnSparks = Instantiate(sparksToSpawnO);
 				spawnSparks.transform.parent = transform;
 				spawnSparks.transform.localPosition = new Vector3(0, 0.5f, 0); 
 				GameManager.get.changeScoreMult(true);				
 				break;
 				case "Magnet":
-				spawnSparks = Instantiate(sparksToSpawnO) as GameObject;
+				spawnSparks = Instantiate(sparksToSpawnO);
 				spawnSparks.transform.parent = transform;
 				spawnSparks.transform.localPosition = new Vector3(0, 0.5f, 0); 							
 				break;
@@ -552,7 +552,7 @@ public enum SIDE { Left, Center, Right }
 					Physics.IgnoreLayerCollision ( 0, 9,true);
 					StartCoroutine(jumpToHeaven(2.0f));
 					GameManager.get.DecreasePU(3);
-					GameObject justWant = Instantiate(bucatiNori) as GameObject;
+					GameObject justWant = Instantiate(bucatiNori);
 
 			}	
 		}
@@ -563,7 +563,7 @@ public enum SIDE { Left, Center, Right }
 	IEnumerator GetPowerup (float delay) 
 	{
 		yield return new WaitForSeconds(delay);
-		spawnSparks = Instantiate(sparksToSpawn) as GameObject;
+		spawnSparks = Instantiate(sparksToSpawn);
 		spawnSparks.transform.parent = transform;
 		spawnSparks.transform.localPosition = new Vector3(0, 0.5f, 0); 
 	}
