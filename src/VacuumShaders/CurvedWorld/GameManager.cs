@@ -1247,9 +1247,9 @@ namespace VacuumShaders.CurvedWorld
 			currentApples = 0;
 			gearSpeed = 1;
 
-			textRunCoins.text = "" + (currentApples);
-			textRunScore.text = "" + (currentScore);
-			textRunScoreMult.text = "X" + (currentBoostScore * (myLevel));
+			textRunCoins.text = "" + currentApples;
+			textRunScore.text = "" + currentScore;
+			textRunScoreMult.text = "X" + (currentBoostScore * myLevel);
 		}
 
 		public void StartRunning()
@@ -1484,7 +1484,7 @@ namespace VacuumShaders.CurvedWorld
 			applesTotal = applesTotal + currentApples;
 			currentApples = 0;
 			//
-			xpScore = xpScore + (currentSpeedCharge);
+			xpScore = xpScore + currentSpeedCharge;
 			currentScore = 0;
 
 			//level 
@@ -1742,7 +1742,7 @@ namespace VacuumShaders.CurvedWorld
 				swipeVector.Normalize();
 
 				float angleOfSwipe = Vector2.Dot(swipeVector, axisX);
-				angleOfSwipe = Mathf.Acos(angleOfSwipe) * 0.5f * Mathf.Rad2Deg * 2;
+				angleOfSwipe = Mathf.Acos(angleOfSwipe) * Mathf.Rad2Deg;
 
 				if (angleOfSwipe < axAngleRange)
 				{
@@ -1818,7 +1818,7 @@ namespace VacuumShaders.CurvedWorld
 				m_miliseconds -= (Time.deltaTime * 100) ;
 				m_totalmiliseconds -= (Time.deltaTime * 100);
 
-				if (((int) m_miliseconds) > 0&&((timerTime - m_seconds) ) > 0)
+				if ((int) m_miliseconds > 0 && timerTime - m_seconds > 0)
 				{
 					ptimerTimeGO.text = string.Format("{0:00}:{1:00}", timerTime - m_seconds - 1, (int) m_miliseconds);
 				}
@@ -2214,7 +2214,7 @@ namespace VacuumShaders.CurvedWorld
 			}
 			else
 			{
-				openNotEnoughPanel(1, ((2 * restartTimes)) - cakesTotal);
+				openNotEnoughPanel(1, 2 * restartTimes - cakesTotal);
 			}
 		}
 
@@ -2579,8 +2579,7 @@ namespace VacuumShaders.CurvedWorld
 
 		static void RewardCoinsCake()
 		{
-			int apW = 1600;
-			apW = ((Random.Range(150, 250)) * 10);
+			int apW = Random.Range(150, 250) * 10;
 			int aceW = Random.Range(0, 5);
 			applesTotal += apW;
 			PlayerPrefs.SetInt("applesTotal", applesTotal);

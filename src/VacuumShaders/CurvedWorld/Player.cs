@@ -158,7 +158,7 @@ public enum SIDE { Left, Center, Right }
 		clonePlane = Instantiate (sPlane);
 		// The plane is parented to the object named "VACA", so it must exist in the scene.
 		clonePlane.transform.parent = GameObject.Find ("VACA").transform;
-		clonePlane.transform.localPosition = new Vector3 (0, (0), 0);
+		clonePlane.transform.localPosition = new Vector3 (0, 0, 0);
 		clonePlane.transform.localRotation = Quaternion.identity;
 		anim.SetTrigger(HashDoOnPlane);
 		anim.SetBool(HashIsOnPlane,true);
@@ -207,7 +207,7 @@ public enum SIDE { Left, Center, Right }
 				showCurrentHat(false);
 				cloneHorns = Instantiate (sHorns);
 				cloneHorns.transform.parent = GameObject.Find ("Character1_Head").transform;
-				cloneHorns.transform.localPosition = new Vector3 (0, (0.25f), 0);
+				cloneHorns.transform.localPosition = new Vector3 (0, 0.25f, 0);
 				cloneHorns.transform.rotation = GameObject.Find ("Character1_Head").transform.rotation;
 				rageTimer = StartCoroutine (lenghtRage (GameManager.get.maxRageTime));
 				}
@@ -267,7 +267,7 @@ public enum SIDE { Left, Center, Right }
 				GameManager.get.DecreasePU(1);
 				clonePlaca = Instantiate (sPlaca);
 				clonePlaca.transform.parent = GameObject.Find ("VACA").transform;
-				clonePlaca.transform.localPosition = new Vector3 (0, (-0.8f), 0);
+				clonePlaca.transform.localPosition = new Vector3 (0, -0.8f, 0);
 				clonePlaca.transform.localRotation = Quaternion.identity;
 				StartCoroutine (lenghtSurf (GameManager.get.maxSurfTime));
 			}
@@ -313,7 +313,7 @@ public enum SIDE { Left, Center, Right }
 		cloneHat = Instantiate (myPalarii[hatId]);
 		currentHat = hatId;
 		cloneHat.transform.parent = GameObject.Find ("Character1_Head").transform;
-		cloneHat.transform.localPosition = new Vector3 (0, (0.15f), 0);
+		cloneHat.transform.localPosition = new Vector3 (0, 0.15f, 0);
 		cloneHat.transform.rotation = GameObject.Find ("Character1_Head").transform.rotation;
 	}
 	public void putAHatOn(int hatId)
@@ -552,7 +552,7 @@ public enum SIDE { Left, Center, Right }
 					Physics.IgnoreLayerCollision ( 0, 9,true);
 					StartCoroutine(jumpToHeaven(2.0f));
 					GameManager.get.DecreasePU(3);
-					GameObject justWant = Instantiate(bucatiNori);
+					Instantiate(bucatiNori);
 
 			}	
 		}
@@ -970,14 +970,14 @@ IEnumerator player_Roll (float delay)
 		// Holds plane altitude between 35 and 40 by 0.6-unit steps.
 		if(isDeparting)
 		{
-			if(transform.position.y < (35))
+			if(transform.position.y < 35)
 			{
 			transform.Translate(0,0.6f,0);
 			}
 		}
 		if(isDeparting)
 		{
-			if(transform.position.y > (40))
+			if(transform.position.y > 40)
 			{
 			transform.Translate(0,-0.6f,0);
 			}
