@@ -1171,7 +1171,7 @@ namespace VacuumShaders.CurvedWorld
 			toInst.transform.position = new Vector3(0, 0, 0);
 
 			toInst = Instantiate(start_deal[1]);
-			toInst.transform.position = new Vector3(0, 0, 200);
+			toInst.transform.position = new Vector3(0, 0, chunkSize);
 			lastChunk = toInst;
 
 			var rendererObjects = FindObjectsOfType(typeof(Renderer)) as Renderer[];
