@@ -3,11 +3,11 @@ public class GetTirMove : MonoBehaviour
 {
 	public float tirSpeed;
 	public static Vector3 moveTirVector = new  Vector3(0, 0, 1);
-	bool played = false;
+	bool soundPending = false;
 	// Use this for initialization
 	void Start ()
 	{if(tirSpeed>0)
-			played=true;
+			soundPending=true;
 	}
 	
 	// Update is called once per frame
@@ -15,12 +15,12 @@ public class GetTirMove : MonoBehaviour
 		if(transform.position.z<100)
 			transform.Translate(-moveTirVector*tirSpeed*Time.deltaTime);
 		// Only vehicles with positive tirSpeed get a sound.
-		if(played)
+		if(soundPending)
 		{
 			if(transform.position.z<50)
 			{
 				// Cleared so the sound spawns once.
-				played=false;
+				soundPending=false;
 		GameObject truckSound =  Instantiate(Resources.Load("truckSound")) as GameObject;
 		truckSound.transform.position=transform.position;
 		// Parenting keeps the sound moving with the vehicle.

@@ -385,13 +385,13 @@ namespace VacuumShaders.CurvedWorld
 			return saveTemp;
 		}
 
-		string saveFromCodeInt(int[] bArr)
+		string saveFromCodeInt(int[] iArr)
 		{
 			string saveTemp = string.Empty;
 
-			for (int i = 0; i < bArr.Length; i++)
+			for (int i = 0; i < iArr.Length; i++)
 			{
-				saveTemp += bArr[i];
+				saveTemp += iArr[i];
 			}
 			return saveTemp;
 		}
@@ -2142,13 +2142,13 @@ namespace VacuumShaders.CurvedWorld
 
 		public bool CanSurf()
 		{
-			bool ri = (forksTotal > 0);
-			if (ri)
+			bool hasFork = (forksTotal > 0);
+			if (hasFork)
 			{
 				forksTotal--;
 				PlayerPrefs.SetInt("forkTotal", forksTotal);
 			}
-			return ri;
+			return hasFork;
 		}
 
 		public void button_Mute()

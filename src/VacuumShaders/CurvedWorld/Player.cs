@@ -858,7 +858,7 @@ public enum SIDE { Left, Center, Right }
 	}
 
 
-#endregion rolling
+#endregion SwipeControl
 #region rolling
 /// <summary>
 /// Shrinks the collider for the duration so low obstacles pass over it, then restores a height of
