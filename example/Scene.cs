@@ -233,7 +233,8 @@ public static class Scene
 		return screen.ToString();
 	}
 
-	static System.Collections.Generic.IEnumerable<GameObject> Parts(GameObject go) =>
+	// The shown parts below an object, each followed by its own.
+	public static System.Collections.Generic.IEnumerable<GameObject> Parts(GameObject go) =>
 		go.transform.Cast<Transform>().Select(t => t.gameObject).Where(child => child.activeSelf).SelectMany(child => new[] { child }.Concat(Parts(child)));
 
 	static string Wearing(GameObject go) => string.Join(" ", Parts(go).Select(part => part.name).Where(name => !name.StartsWith("sparks") && name != "Character1_Head" && name != "VACA"));

@@ -73,8 +73,5 @@ public abstract class Play : IDisposable
 	public static T Field<T>(string name) => (T) typeof(GameManager).GetField(name, BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance).GetValue(GameManager.get);
 
 	// The names of the parts below a model that are shown.
-	public static string[] Wears(string model) => Below(Find(model)).ToArray();
-
-	static System.Collections.Generic.IEnumerable<string> Below(GameObject go) =>
-		go.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).SelectMany(t => new[] { t.gameObject.name }.Concat(Below(t.gameObject)));
+	public static string[] Wears(string model) => Scene.Parts(Find(model)).Select(part => part.name).ToArray();
 }
